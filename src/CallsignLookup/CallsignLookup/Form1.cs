@@ -318,6 +318,7 @@ namespace CallsignLookup
 			catch{}
 
 			System.IO.StreamWriter outFile = new System.IO.StreamWriter(Data);
+			outFile.NewLine = "\r\n";	// Two bytes a line end, as RecSize counts them.
 			System.IO.StreamWriter outIndex = new System.IO.StreamWriter("CallsignLookup.idx",false);
 
 			//   Open input files.
@@ -364,7 +365,7 @@ namespace CallsignLookup
 
 			ts=ts.Substring(0,8);
 			listBox1.Items.Add(string.Format("Took {0,8} HH:MM:SS to process",ts));
-			listBox1.Items.Add(string.Format("{0,8} calls. Dropped",outCall));
+			listBox1.Items.Add(string.Format("{0,8} calls. Dropped",inCall));
 			listBox1.Items.Add(string.Format("{0,8} inactive calls, leaving",inCall-outCall));
 			listBox1.Items.Add(string.Format("{0,8} active calls in database. ",outCall));
 			listBox1.Items.Add(" ");
