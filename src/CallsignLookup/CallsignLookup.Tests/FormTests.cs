@@ -94,14 +94,17 @@ namespace CallsignLookup.Tests
 
 		string Text(string name) { return On(() => Get<System.Windows.Forms.Control>(name).Text); }
 
-		// Enters the home location and the call, then presses Look Up, or Enter in the call sign box.
-		void Look(string call, bool enter = false, string warning = null)
+		// Enters the home location (unless told not to) and the call, then presses Look Up, or Enter in the call sign box.
+		void Look(string call, bool enter = false, string warning = null, bool home = true)
 		{
 			Action look = () =>
 			{
 				Get<System.Windows.Forms.TabControl>("tabControl1").SelectedIndex = 0;
-				Get<System.Windows.Forms.TextBox>("Lat0").Text = "40.0";
-				Get<System.Windows.Forms.TextBox>("Lon0").Text = "-75.0";
+				if (home)
+				{
+					Get<System.Windows.Forms.TextBox>("Lat0").Text = "40.0";
+					Get<System.Windows.Forms.TextBox>("Lon0").Text = "-75.0";
+				}
 				System.Windows.Forms.TextBox box = Get<System.Windows.Forms.TextBox>("CallSign");
 				box.Text = call;
 				if (enter)
@@ -174,6 +177,10 @@ namespace CallsignLookup.Tests
 		{
 			UpdateData();
 			Start();
+			// No home location yet: the grid square alone.
+			Look("K1ABC", home: false);
+			AssertFields("Lat0", "", "County", "Hartford, Gridsquare = FN31PQ", "Distance", "", "Heading", "");
+
 			Look("K1ABC");
 			// From 40N 75W to 41.687N 72.73W: 166.3 statute miles at 44.8 degrees.
 			AssertFields("County", "Hartford, Gridsquare = FN31PQ", "Distance", "Distance\n166 miles", "Heading", "Heading\n45 degrees");

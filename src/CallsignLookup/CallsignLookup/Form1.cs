@@ -515,6 +515,11 @@ namespace CallsignLookup
 		/// </summary>
 		private void Azimuth_Distance(string lat0, string lon0, string lat1, string lon1, ref string distance, ref string heading)
 		{
+			//   No home location entered: leave distance and heading empty.
+			double home;
+			if (!double.TryParse(lat0, out home) || !double.TryParse(lon0, out home))
+				return;
+
 			//   Convert Lat & Lon to radians
 			double r1 = double.Parse(lat0)*0.017453292519943295;
 			double r2 = double.Parse(lat1)*0.017453292519943295;
