@@ -207,7 +207,7 @@ namespace CallsignLookup
 					return;
 				}	
 				//   Lookup callsign in file.
-				Data.Seek(Position[i],0);
+				Data.Seek(Position[i],SeekOrigin.Begin);
 				inline=inFile.ReadLine();
 				HamRec=inline.Split('|');
 					
@@ -237,7 +237,7 @@ namespace CallsignLookup
 				if (canadian)
 				{
 					//   Find first line in caData.
-					caData.Seek(0,0);
+					caData.Seek(0,SeekOrigin.Begin);
 					inline=caInFile.ReadLine();
 					inline=caInFile.ReadLine();
 					inline=caInFile.ReadLine();
@@ -521,12 +521,12 @@ namespace CallsignLookup
 				return;
 
 			//   Convert Lat & Lon to radians
-			double r1 = double.Parse(lat0)*0.017453292519943295;
-			double r2 = double.Parse(lat1)*0.017453292519943295;
+			double r1 = double.Parse(lat0)*(Math.PI/180);
+			double r2 = double.Parse(lat1)*(Math.PI/180);
 
 			//   Convert Lon from negative to zero at international dateline (multiply by -1)
-			double s1 = double.Parse(lon0)*-1*0.017453292519943295;
-			double s2 = double.Parse(lon1)*-1*0.017453292519943295;
+			double s1 = double.Parse(lon0)*-1*(Math.PI/180);
+			double s2 = double.Parse(lon1)*-1*(Math.PI/180);
 
 			double ang = Math.Acos(Math.Sin(r1) * Math.Sin(r2)+ Math.Cos(r1) * Math.Cos(r2)* Math.Cos(s1 - s2));
 
