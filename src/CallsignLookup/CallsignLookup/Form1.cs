@@ -125,7 +125,7 @@ namespace CallsignLookup
 				System.IO.FileInfo IndexFile = new System.IO.FileInfo("CallsignLookup.idx");
 				System.IO.StreamReader InFile= IndexFile.OpenText();
 				string inline;
-				string[] HamIndexRec = new string[13];
+				string[] HamIndexRec;
 
 				inline=InFile.ReadLine();
 
@@ -166,7 +166,7 @@ namespace CallsignLookup
 			StreamReader inFile = Data != null ? new System.IO.StreamReader(Data) : null;
 			StreamReader caInFile = caData != null ? new System.IO.StreamReader(caData) : null;
 			string inline;
-			string[] HamRec=new string[13];
+			string[] HamRec;
 
 			if (CallSign.Text == "")
 			{
@@ -244,7 +244,6 @@ namespace CallsignLookup
 					inline=caInFile.ReadLine();
 					inline=caInFile.ReadLine();
 
-					int x=0;
 					while (!string.Equals(inline,"EOF"))
 					{
 						int j=string.Compare(inline.Substring(0,6).TrimEnd(' '),CallSign.Text,true);
@@ -277,7 +276,6 @@ namespace CallsignLookup
 								MessageBox.Show("Sorry, Canadian call not found.", "Not Found Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								return;
 						}
-						x++;
 					}
 					MessageBox.Show("Sorry, Canadian call not found.", "Not Found Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
@@ -392,9 +390,7 @@ namespace CallsignLookup
 
 		private static void ConvertAMRecord(HamRecord Ham, string line)
 		{
-			string[] item = new string[50];
-
-			item=line.Split('|');
+			string[] item=line.Split('|');
 			Ham.CallSign      = item[4];
 			Ham.Class         = item[5];
 			Ham.PrevCallSign  = item[15];
@@ -403,7 +399,7 @@ namespace CallsignLookup
 
 		private static void ConvertHDRecord(System.IO.StreamReader inFileHD, HamRecord Ham)
 		{
-			string[] item = new string[50];
+			string[] item;
 
 			string inline;
 
@@ -423,7 +419,7 @@ namespace CallsignLookup
 
 		private static void ConvertENRecord(System.IO.StreamReader inFileEN, HamRecord Ham)
 		{
-			string[] item = new string[50];
+			string[] item;
 			string inline;
 
 			for (inline = inFileEN.ReadLine(); inline!= null; inline = inFileEN.ReadLine())
@@ -605,13 +601,12 @@ namespace CallsignLookup
 			System.IO.FileInfo zipdata = new System.IO.FileInfo("ZipCodes.txt");
 			System.IO.StreamReader inFile= zipdata.OpenText();
 			string inline;
-			string[] LocData=new string[4];
+			string[] LocData;
 			string zip;
 			string GS="";
 
 			inline= inFile.ReadLine();
 
-			int i=0;
 			while (inline != null)
 			{
 				LocData=inline.Split('|');
@@ -642,7 +637,6 @@ namespace CallsignLookup
 				}
 
 				inline=inFile.ReadLine();
-				i++;
 			}
 			MessageBox.Show("Zip code not found.");
 			inFile.Close();
